@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// One-shot block that adds Point to Sr's ScoreSystem, then destroys itself.
+/// </summary>
+public class PinballBlock : MonoBehaviour {
+    public int Point;
+public GameObject Sr;
+    void Start () {
+    
+    }
+    
+    void Update () {
+    
+    }
+
+    void OnCollisionEnter2D(Collision2D c){
+        if(c.gameObject.tag=="Player"){
+            Debug.Log("fans");
+            // Sound starts before Destroy, which takes effect at the end of the frame.
+            audio.Play ();
+            ScoreSystem SSService = Sr.GetComponent<ScoreSystem>();
+            SSService.Score+=Point;
+            Destroy(gameObject);
+        }
+    
+    }
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads SceneName when the first touch lands on a collider tagged TagName.
+/// </summary>
+public class TouchChanger2 : MonoBehaviour {
+ public string SceneName;
+ 	public string TagName;
+    // Use this for initialization
+    void Start () {
+    
+    }
+    
+    // Update is called once per frame
+    void Update () {
+      if(Input.touchCount>0){
+        Touch t = Input.GetTouch(0);
+        
+
+            Vector2 pos;
+            Vector2 wpos;
+            // The Y axis is flipped before conversion to world space.
+            pos = new Vector2(t.position.x, Screen.height - t.position.y);
+            wpos = Camera.main.ScreenToWorldPoint(pos);
+
+            // Only one collider at the touch point is examined.
+            Collider2D col = Physics2D.OverlapPoint(wpos);
+            if(col != null && col.tag == TagName){
+                // The scene loads only if the downward ray from that point also hits something.
+                RaycastHit2D hit = Physics2D.Raycast(wpos,-Vector2.up);
+                if(hit){
+                    GameObject targetObj = col.transform.gameObject;
+                    Debug.Log (targetObj.name); 
+					Application.LoadLevel(SceneName);
+
+            }
+                
+            }
+            
+            
+            
+        }
+    
+    
+    }
+    
+}
