@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The table's score.
+/// </summary>
+public class ScoreSystem : MonoBehaviour {
+	public int Score;
+}
