@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
-		public string name;
+		public string name { get; set; }
 
 		public override string ToString () => name;
 
@@ -61,6 +61,8 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T> () where T : Component => components.OfType<T> ().FirstOrDefault ();
+
+		public T[] GetComponents<T> () where T : Component => components.OfType<T> ().ToArray ();
 
 		public T AddComponent<T> () where T : Component => (T)AddComponent (typeof (T));
 
