@@ -47,7 +47,7 @@ public class MysterySystem : MonoBehaviour {
 		if (!flag && FD.down) {
 			Debug.Log ("Eidas");
 			for (int i = 0; i < ListNum; i++) {
-				Destroy(Mystery[i].gameObject);
+				Destroy(NowObj[i]);
                          }
             // Only ListNum - 1 down objects are made, so DownObj needs at least ListNum - 1
             // entries.

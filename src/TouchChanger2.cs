@@ -19,8 +19,7 @@ public class TouchChanger2 : MonoBehaviour {
 
             Vector2 pos;
             Vector2 wpos;
-            // The Y axis is flipped before conversion to world space.
-            pos = new Vector2(t.position.x, Screen.height - t.position.y);
+            pos = t.position;
             wpos = Camera.main.ScreenToWorldPoint(pos);
 
             // Only one collider at the touch point is examined.

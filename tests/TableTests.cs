@@ -102,10 +102,12 @@ public class TableTests {
 		Func<string, int, string[]> set = (name, count) => Enumerable.Range (0, count).Select (i => $"{name}{i}(Clone) {i * 0.5f - 1.5f}").ToArray ();
 		Func<string[]> shown = () => Engine.objects.Where (g => g.transform.parent == GameObject.Find ("Mystery").transform || g.name.EndsWith ("(Clone)") && (g.name.StartsWith ("Up") || g.name.StartsWith ("Down")))
 			.Select (g => $"{g.name} {g.transform.position.x}").ToArray ();
-		Play ("enter FlameDown");
-		Assert.Equal (set ("Down", 6), shown ());
-		Play ("leave FlameDown");
-		Assert.Equal (set ("Up", 7), shown ());
+		for (int visit = 0; visit < 2; visit++) {
+			Play ("enter FlameDown");
+			Assert.Equal (set ("Down", 6), shown ());
+			Play ("leave FlameDown");
+			Assert.Equal (set ("Up", 7), shown ());
+		}
 	}
 
 	[Fact]
@@ -165,6 +167,14 @@ public class TableTests {
 		Assert.Equal (new[] { "1" + Dots (14) + "500", "2" + Dots (15) + "70", "3" + Dots (16) + "0", "4" + Dots (16) + "0", "5" + Dots (16) + "0" },
 			Engine.labels.Select (l => l.text));
 		Assert.Equal (new[] { 400f, 440, 480, 520, 560 }, Engine.labels.Select (l => l.position.y));
+	}
+
+	[Fact]
+	public void J14_TouchOnTheTaggedColliderLoadsTheScene () {
+		// The ball's and ScoreBumper's colliders are not tagged StartButton; 760 mirrors the button's 40.
+		Assert.DoesNotContain ("LoadLevel", Play ("touch 240 160", "touch 120 560", "touch 240 760"));
+		Assert.EndsWith ("LoadLevel Main", Play ("touch 240 40").Trim ());
+		Assert.Equal ("Main", Application.loadedLevelName);
 	}
 
 	[Fact]
