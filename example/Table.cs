@@ -1,13 +1,6 @@
 // The start: a console program that does Unity's part for the table. It builds one table holding
-// the scripts of every job with their fields set, as a scene would, runs its first frame, then reads
-// one command a line from standard input, each followed by one frame:
-//   hit NAME [OTHER]      OTHER, the ball when left out, collides with NAME
-//   enter NAME, leave NAME   the ball enters or leaves NAME's trigger
-//   touch X Y             a touch at screen pixels X, Y (origin at the bottom left, screen 480 x 800)
-//   wait SECONDS          frames of 1/60 s
-//   show [NAME]           every object and its position, or NAME's position, children and its
-//                         components' public fields
-//   screen                the GUIText texts and the last frame's labels
+// the scripts of every job with their fields set, as a scene would, runs its first frame, then runs
+// one command a line from standard input, each followed by one frame (README.md, "The start").
 // Arguments KEY=VALUE are stored scores, given to PlayerPrefs.SetInt before the table is built.
 using System;
 using System.Collections;

@@ -155,7 +155,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics2D {
-		static IEnumerable<BoxCollider2D> Boxes => Engine.objects.SelectMany (g => g.components.OfType<BoxCollider2D> ()).ToList ();
+		static IEnumerable<BoxCollider2D> Boxes => Engine.objects.SelectMany (g => g.components.OfType<BoxCollider2D> ());
 
 		public static Collider2D OverlapPoint (Vector2 point) => Boxes.FirstOrDefault (b =>
 			Math.Abs (point.x - b.transform.position.x) <= b.size.x / 2 && Math.Abs (point.y - b.transform.position.y) <= b.size.y / 2);
