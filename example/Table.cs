@@ -58,8 +58,8 @@ public static class Table {
 		list.SwitchFlags = new bool[8];
 		GameObject flags = list.gameObject;
 		GameObject score = Add<ScoreSystem> ("ScoreSystem", 0, 0).gameObject;
-		GameObject area = Add<AreaSaverSystem> ("AreaSaverSystem", 0, 0).gameObject;
-		area.GetComponent<AreaSaverSystem> ().AreaNumber = 1;
+		AreaSaverSystem area = Add<AreaSaverSystem> ("AreaSaverSystem", 0, 0);
+		area.AreaNumber = 1;
 		prefabs = Make ("Prefabs", 0, 10).transform;
 		GameObject item = Prefab ("Item");
 
@@ -159,13 +159,13 @@ public static class Table {
 
 		Ranking ranking = Add<GUIText> ("Ranking", 0, 0).gameObject.AddComponent<Ranking> ();
 		ranking.scoreRangeReal = 5;
-		ranking.AreaSaverSyst = area;
+		ranking.AreaSaverSyst = area.gameObject;
 		LabelSizeLocalize size = Add<LabelSizeLocalize> ("ResultFlame", 0, 0);
 		size.RectRate = new Rect (0.1f, 0.5f, 0.8f, 0.05f);
 		size.FontSizeRate = 0.03f;
 		ResultFlame result = size.gameObject.AddComponent<ResultFlame> ();
 		result.scoreRangeReal = 5;
-		result.AreaSaverSyst = area;
+		result.AreaSaverSyst = area.gameObject;
 		result.styleState = new GUIStyleState ();
 		Make ("StartButton", 0, -4.5f, "StartButton").AddComponent<BoxCollider2D> ().size = new Vector2 (2, 0.8f);
 		TouchChanger2 changer = Add<TouchChanger2> ("TouchChanger", 0, 0);
