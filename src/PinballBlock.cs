@@ -17,8 +17,8 @@ public GameObject Sr;
     void OnCollisionEnter2D(Collision2D c){
         if(c.gameObject.tag=="Player"){
             Debug.Log("fans");
-            // Sound starts before Destroy, which takes effect at the end of the frame.
-            audio.Play ();
+            // Played at a point, not on this AudioSource, so Destroy below does not cut it off.
+            AudioSource.PlayClipAtPoint (audio.clip, transform.position);
             ScoreSystem SSService = Sr.GetComponent<ScoreSystem>();
             SSService.Score+=Point;
             Destroy(gameObject);
