@@ -32,11 +32,11 @@ public class Mystery_e : MonoBehaviour {
 		if (c.tag == "Player" && !StopFlag) {
 			for (int i=0;i<ObjNum;i++) {
 				LS.SwitchFlags[ListNum + i] = true;
-				// With CheckFlag false the switch never locks and plays no sound.
-				if(CheckFlag){
-					StopFlag = true;
-					SoundSystem.instance.PlaySound (Sound);
-				}
+			}
+			// With CheckFlag false the switch never locks and plays no sound.
+			if(CheckFlag){
+				StopFlag = true;
+				SoundSystem.instance.PlaySound (Sound);
 			}
 		}
 	}

@@ -21,9 +21,8 @@ public class SwitchLine : MonoBehaviour {
 		if (c.tag == "Player") {
 			for (int i=0;i<ObjNum;i++) {
 				LS.SwitchFlags[ListNum + i] = true;
-				// Inside the loop, so the sound is played once per raised flag.
-				SoundSystem.instance.PlaySound (Sound);
 			}
+			SoundSystem.instance.PlaySound (Sound);
 		}
 	}
 }
