@@ -17,8 +17,8 @@ public GameObject Sr;
     void OnCollisionEnter2D(Collision2D c){
         if(c.gameObject.tag=="Player"){
             Debug.Log("fans");
-            // Played at a point, not on this AudioSource, so Destroy below does not cut it off.
-            AudioSource.PlayClipAtPoint (audio.clip, transform.position);
+            // Played on the shared SoundSystem, not on this AudioSource, so Destroy below does not cut it off.
+            SoundSystem.instance.PlaySound (audio.clip);
             ScoreSystem SSService = Sr.GetComponent<ScoreSystem>();
             SSService.Score+=Point;
             Destroy(gameObject);

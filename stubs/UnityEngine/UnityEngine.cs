@@ -209,9 +209,6 @@ namespace UnityEngine {
 		public void Play () => Console.WriteLine ($"Play {clip}{(loop ? " looping" : "")} on {gameObject}");
 
 		public void PlayOneShot (AudioClip clip) => Console.WriteLine ($"PlayOneShot {clip} on {gameObject}");
-
-		// From a source of its own at position, which outlives the caller.
-		public static void PlayClipAtPoint (AudioClip clip, Vector3 position) => Console.WriteLine ($"PlayClipAtPoint {clip} at {position}");
 	}
 
 	public class Animator : Component {
