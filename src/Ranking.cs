@@ -26,15 +26,15 @@ public class Ranking : MonoBehaviour {
 
 		for(int i = 0; i < scoreRangeReal; i++){
 			// The key is rank index, area and mode joined, e.g. 0, 3 and 1 give "031".
-			string ja = i.ToString();
-			ja += Ar;
-			ja += Mo;
-			ScoreList.Add(PlayerPrefs.GetInt(ja,0));
+			string key = i.ToString();
+			key += Ar;
+			key += Mo;
+			ScoreList.Add(PlayerPrefs.GetInt(key,0));
 		}
 		for(int i = 0; i < scoreRangeReal; i++){
 			num = i + 1;
-			string temp = num.ToString() + ScoreList[i].ToString();
-			int n = temp.Length;
+			string rankAndScore = num.ToString() + ScoreList[i].ToString();
+			int n = rankAndScore.Length;
 			// Pads rank and score to twelve characters, e.g. rank 1 and 500 take four, giving
 			// eight dots.
 			int m = 12 - n;

@@ -38,10 +38,10 @@ public class ResultFlame : MonoBehaviour {
 		Mo = ArSS.ModeNumber.ToString();
 		for(int i = 0; i < scoreRangeReal; i++){
 			// Same key scheme as Ranking: rank index, area and mode joined as text.
-			string ja = i.ToString();
-			ja += Ar;
-			ja += Mo;
-			ScoreList.Add(PlayerPrefs.GetInt(ja,0));
+			string key = i.ToString();
+			key += Ar;
+			key += Mo;
+			ScoreList.Add(PlayerPrefs.GetInt(key,0));
 		}
 
 		LSL = GetComponent<LabelSizeLocalize>();
@@ -60,11 +60,11 @@ public class ResultFlame : MonoBehaviour {
 			Scores = fRect;
 			// Each row is one rect height below the last.
 			Scores.y = fRect.y + i * fRect.height;
-			string temp = ScoreList[i].ToString();
+			string score = ScoreList[i].ToString();
 			int num = i + 1;
-			string temp2 = num.ToString();
-			string temp3 = temp2 + temp;
-			int n = temp3.Length;
+			string rank = num.ToString();
+			string rankAndScore = rank + score;
+			int n = rankAndScore.Length;
 
 			// Padding to eighteen characters, e.g. rank 10 with score 12345 takes seven, giving
 			// eleven dots.
@@ -72,7 +72,7 @@ public class ResultFlame : MonoBehaviour {
 			for(int j = 0; j < m; j ++){
 			s += "…";
 			}
-				GUI.Label(Scores,temp2+s+temp,style);
+				GUI.Label(Scores,rank+s+score,style);
 				// Reset so padding does not build up across rows.
 				s = "";
 
