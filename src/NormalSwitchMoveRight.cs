@@ -13,7 +13,6 @@ public class NormalSwitchMoveRight : MonoBehaviour {
 	public float anglarVelocity;
 		
 	void Start () {
-		Rigidbody2D rb = MoveObject.GetComponent<Rigidbody2D>();
 	}
 
 	void Update () {
