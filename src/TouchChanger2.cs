@@ -17,10 +17,7 @@ public class TouchChanger2 : MonoBehaviour {
         Touch t = Input.GetTouch(0);
         
 
-            Vector2 pos;
-            Vector2 wpos;
-            pos = t.position;
-            wpos = Camera.main.ScreenToWorldPoint(pos);
+            Vector2 wpos = Camera.main.ScreenToWorldPoint(t.position);
 
             // Only one collider at the touch point is examined.
             Collider2D col = Physics2D.OverlapPoint(wpos);
@@ -28,8 +25,7 @@ public class TouchChanger2 : MonoBehaviour {
                 // The scene loads only if the downward ray from that point also hits something.
                 RaycastHit2D hit = Physics2D.Raycast(wpos,-Vector2.up);
                 if(hit){
-                    GameObject targetObj = col.transform.gameObject;
-                    Debug.Log (targetObj.name); 
+                    Debug.Log (col.gameObject.name);
 					Application.LoadLevel(SceneName);
 
             }
