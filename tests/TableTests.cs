@@ -1,4 +1,4 @@
-// One test a job of ../shared/design.md, each played on the example's table as its user plays it
+// One test a job, each played on the example's table as its user plays it
 // (stored scores given, the table built, commands run, each followed by a frame), then the rules
 // that the jobs rest on.
 using System;
@@ -56,12 +56,12 @@ public class TableTests {
 	static string Dots (int count) => new string ('…', count);
 
 	[Fact]
-	public void J1_SceneMusicPlaysLoopingFromTheStart () {
+	public void SceneMusicPlaysLoopingFromTheStart () {
 		Assert.Equal ("Play TableMusic looping on SoundSystem", started.Trim ());
 	}
 
 	[Fact]
-	public void J2_PlayerHitsAndEntriesScoreWithTheirSound () {
+	public void PlayerHitsAndEntriesScoreWithTheirSound () {
 		string printed = Play ("hit ScoreBumper", "hit ScoreBumper", "hit PinballBumper", "enter ScoreZOne", "enter ScoreZOne", "hit PinballBlock", "hit PinballBlock");
 		Assert.Equal (770, Score);
 		Assert.Equal (6, printed.Split ('\n').Count (line => line.StartsWith ("Play")));
@@ -69,14 +69,14 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J3_PlayerRaisesTheSwitchFlags () {
+	public void PlayerRaisesTheSwitchFlags () {
 		foreach (string name in new[] { "R_Bumper", "SwitchMove", "SwitchLine", "Mystery_e" })
 			Meet (name, "Ball");
 		Assert.Equal (new[] { true, true, true, true, true, true, false, false }, Flags);
 	}
 
 	[Fact]
-	public void J4_FlagSpawnersMakeChildrenOnTheirLayer () {
+	public void FlagSpawnersMakeChildrenOnTheirLayer () {
 		Play ("enter Mystery_e");
 		Flags[4] = false;
 		Play ("hit R_Bumper", "hit SwitchMove", "enter SwitchLine", "wait 2.5", "enter Mystery_e");
@@ -88,7 +88,7 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J5_TimedSpawnersReplaceTheirItemEveryItemTime () {
+	public void TimedSpawnersReplaceTheirItemEveryItemTime () {
 		Play ("wait 3.1");
 		GameObject[] first = { Get<TimingGenerateItem> ("TimingSpawner").formerItem, Get<RandomGenerateItem> ("RandomSpawner").formerItem };
 		Play ("wait 3.1");
@@ -98,7 +98,7 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J6_LettersMakeWayForTheDownObjectsWhileTheBallIsInTheFrame () {
+	public void LettersMakeWayForTheDownObjectsWhileTheBallIsInTheFrame () {
 		Func<string, int, string[]> set = (name, count) => Enumerable.Range (0, count).Select (i => $"{name}{i}(Clone) {i * 0.5f - 1.5f}").ToArray ();
 		Func<string[]> shown = () => Engine.objects.Where (g => g.transform.parent == GameObject.Find ("Mystery").transform || g.name.EndsWith ("(Clone)") && (g.name.StartsWith ("Up") || g.name.StartsWith ("Down")))
 			.Select (g => $"{g.name} {g.transform.position.x}").ToArray ();
@@ -111,7 +111,7 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J7_GatesTurnUntilTheyPassTheirAngle () {
+	public void GatesTurnUntilTheyPassTheirAngle () {
 		Play ("hit GateSwitchLeft", "hit GateSwitchRight", "wait 1");
 		Assert.InRange (Get<Rigidbody2D> ("GateLeft").rotation, 45, 46.51f);
 		Assert.InRange (Get<Rigidbody2D> ("GateRight").rotation, -46.51f, -45);
@@ -119,7 +119,7 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J8_HexagonTurnsOneSixtyDegreeStepPerHit () {
+	public void HexagonTurnsOneSixtyDegreeStepPerHit () {
 		Rigidbody2D hexagon = Get<Rigidbody2D> ("Hexagon");
 		Play ("hit HexagonLeft", "wait 1.5");
 		Assert.InRange (hexagon.rotation, 60, 61.01f);
@@ -129,7 +129,7 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J9_BumperMovesAwayFromTheBallAndBackHome () {
+	public void BumperMovesAwayFromTheBallAndBackHome () {
 		Rigidbody2D bumper = Get<Rigidbody2D> ("VibratingBumper");
 		Vector2 home = bumper.position, ball = Get<Rigidbody2D> ("Ball").position;
 		Play ("hit VibratingBumper", "wait 0.05");
@@ -141,13 +141,13 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J10_WarpMovesTheBallToTheLatterZone () {
+	public void WarpMovesTheBallToTheLatterZone () {
 		Play ("enter WarpZone");
 		Assert.Equal (new Vector2 (2.5f, 4), Get<Rigidbody2D> ("Ball").position);
 	}
 
 	[Fact]
-	public void J11_MoonIsLowerWhileTheBallIsInside () {
+	public void MoonIsLowerWhileTheBallIsInside () {
 		Play ("enter RealMoon");
 		Assert.True (Get<Animator> ("RealMoon").GetBool ("isLowerL"));
 		Play ("leave RealMoon");
@@ -155,14 +155,14 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J12_RankingListsTheStoredScoresOfTheAreaAndMode () {
+	public void RankingListsTheStoredScoresOfTheAreaAndMode () {
 		Start ("010=500", "110=70", "011=9");
 		Assert.Equal ("1" + Dots (8) + "500\r\n2" + Dots (9) + "70\r\n3" + Dots (10) + "0\r\n4" + Dots (10) + "0\r\n5" + Dots (10) + "0\r\n",
 			Get<GUIText> ("Ranking").text);
 	}
 
 	[Fact]
-	public void J13_ResultFrameDrawsOneLabelARankARectHeightLower () {
+	public void ResultFrameDrawsOneLabelARankARectHeightLower () {
 		Start ("010=500", "110=70");
 		Assert.Equal (new[] { "1" + Dots (14) + "500", "2" + Dots (15) + "70", "3" + Dots (16) + "0", "4" + Dots (16) + "0", "5" + Dots (16) + "0" },
 			Engine.labels.Select (l => l.text));
@@ -170,7 +170,7 @@ public class TableTests {
 	}
 
 	[Fact]
-	public void J14_TouchOnTheTaggedColliderLoadsTheScene () {
+	public void TouchOnTheTaggedColliderLoadsTheScene () {
 		// The ball's and ScoreBumper's colliders are not tagged StartButton; 760 mirrors the button's 40.
 		Assert.DoesNotContain ("LoadLevel", Play ("touch 240 160", "touch 120 560", "touch 240 760"));
 		Assert.EndsWith ("LoadLevel Main", Play ("touch 240 40").Trim ());
